@@ -1,0 +1,15 @@
+using System.ComponentModel.DataAnnotations;
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "BaseEffectSO", menuName = "Effects/ActiveEffectSO")]
+public abstract class ActiveEffectSO : BaseEffectSO
+{
+    /// <summary>
+    /// Each call should hand back a runtime effect, so asset data stays unchanged while playing.
+    /// </summary>
+    public abstract ActiveEffect GetActiveEffect();
+
+    protected ActiveEffectSO()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Runtime passive effect, built by a PassiveEffectSO from asset data.
+/// </summary>
+public abstract class PassiveEffect
+{
+    protected PassiveEffect()
+    {
+    }
+}
