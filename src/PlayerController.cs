@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using UnityEngine.Accessibility;
 using Zenject;
 using System.Collections.Generic;
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Character : MonoBehaviour
+{
+    public float SpeedMultiplier = 1f;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ParameterBuff
+{
+    public ParameterType parameterType;
+    public int value;
+}
