@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "BaseEffectSO", menuName = "Effects/ActiveEffectSO")]
