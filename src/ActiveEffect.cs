@@ -5,7 +5,4 @@ using UnityEngine;
 /// </summary>
 public abstract class ActiveEffect
 {
-    protected ActiveEffect()
-    {
-    }
 }

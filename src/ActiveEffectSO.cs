@@ -7,8 +7,4 @@ public abstract class ActiveEffectSO : BaseEffectSO
     /// Each call should hand back a runtime effect, so asset data stays unchanged while playing.
     /// </summary>
     public abstract ActiveEffect GetActiveEffect();
-
-    protected ActiveEffectSO()
-    {
-    }
 }

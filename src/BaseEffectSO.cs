@@ -8,8 +8,4 @@ public abstract class BaseEffectSO : ScriptableObject
 {
     public string label;
     public string description;
-
-    protected BaseEffectSO()
-    {
-    }
 }

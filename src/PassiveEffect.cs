@@ -5,7 +5,4 @@ using UnityEngine;
 /// </summary>
 public abstract class PassiveEffect
 {
-    protected PassiveEffect()
-    {
-    }
 }

@@ -7,8 +7,4 @@ public abstract class PassiveEffectSO : BaseEffectSO
     /// Turns the asset's settings into a runtime effect that callers can query.
     /// </summary>
     public abstract PassiveEffect GetPassiveEffect();
-
-    protected PassiveEffectSO()
-    {
-    }
 }
