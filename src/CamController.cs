@@ -47,13 +47,13 @@ public class CamController : IDisposable
         _currentY = Mathf.Repeat(_currentY + delta.x, 360);
         // Subtracting makes upward input pitch the camera up; clamping stops it flipping over.
         _currentX = Mathf.Clamp(_currentX - delta.y, _config.minX, _config.maxX);
-        _cam.transform.localRotation = Quaternion.Euler(_currentX, _currentY, 0);
+        _cam.localRotation = Quaternion.Euler(_currentX, _currentY, 0);
     }
 
     public Vector2 GetCameraDirection()
     {
         // Forward projected onto the ground plane; not normalized, so it shortens as pitch grows.
-        Vector3 camForward = _cam.transform.forward;
+        Vector3 camForward = _cam.forward;
 
         return new Vector2(camForward.x, camForward.z);
     }
