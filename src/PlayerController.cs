@@ -129,9 +129,9 @@ public class PlayerController : MonoBehaviour,IDisposable
         _targetDir = direction;
     }
 
-    void Run(bool isUp)
+    void Run(bool isRun)
     {
-        _isRunning = isUp;
+        _isRunning = isRun;
     }
 
     void Jump(bool isJump)
@@ -152,23 +152,23 @@ public class PlayerController : MonoBehaviour,IDisposable
     IEnumerator SitAnim(bool isSit)
     {
         var targetHeight = isSit ? _config.sitHeight : _height;
-        var targetCenterY = new Vector3(0,isSit ? _config.sitCenter : _center,0);
+        var targetCenter = new Vector3(0,isSit ? _config.sitCenter : _center,0);
 
         // Rates come from the distance at the start, so each transition lasts sitLenght seconds:
         // height 2 to 1 with sitLenght 0.5 moves 2 units per second.
         var heightDelta = Mathf.Abs(targetHeight - _cc.height);
-        var centerDelta = Mathf.Abs(targetCenterY.y - _cc.center.y);
+        var centerDelta = Mathf.Abs(targetCenter.y - _cc.center.y);
         // Crouching starts at once; standing waits until the capsule check passes.
         yield return new WaitUntil(() => isSit || CheckColliders());
 
         // Set after the wait, so sitSpeed stays in force until standing is allowed.
         _isSit = isSit;
 
-        while(!Mathf.Approximately(_cc.height,targetHeight) || !Mathf.Approximately(_cc.center.y,targetCenterY.y))
+        while(!Mathf.Approximately(_cc.height,targetHeight) || !Mathf.Approximately(_cc.center.y,targetCenter.y))
         {
             _cc.height = Mathf.MoveTowards(_cc.height,targetHeight, Time.deltaTime * heightDelta/_config.sitLenght);
 
-            _cc.center = Vector3.MoveTowards(_cc.center,targetCenterY, Time.deltaTime * centerDelta/_config.sitLenght);
+            _cc.center = Vector3.MoveTowards(_cc.center,targetCenter, Time.deltaTime * centerDelta/_config.sitLenght);
             _cam.localPosition = new Vector3(0, _camOffset + _cc.center.y, 0);
         yield return null;
         }
